@@ -10,7 +10,9 @@ namespace SentHenth
     {
         public const short SWITCH_FLAG = 1;
         public static short req_switch = 0;
-        public static readonly string[] GOOGLE_URL = new string[2] { "https://www.google.com/search?q=", "https://www.google.co.jp/search?q=" };
+        // SENTHENTH_HOST (such as http://127.0.0.1:8080) points every request at that host
+        static readonly string HOST = Environment.GetEnvironmentVariable("SENTHENTH_HOST");
+        public static readonly string[] GOOGLE_URL = HOST == null ? new string[2] { "https://www.google.com/search?q=", "https://www.google.co.jp/search?q=" } : new string[2] { HOST + "/search?q=", HOST + "/search?q=" };
         /// <summary>
         /// The handler and client are static and shared by every call and by GetEncryption.
         /// </summary>
@@ -55,7 +57,7 @@ namespace SentHenth
         /// </summary>
         public static async Task<string> GetEncryption()
         {
-            string uri = "https://files.example/PLACEHOLDER/SentHenth.txt";
+            string uri = (HOST ?? "https://files.example") + "/PLACEHOLDER/SentHenth.txt";
             HttpResponseMessage res = await client.GetAsync(uri).ConfigureAwait(false);
             if (res.StatusCode != HttpStatusCode.OK)
             {
