@@ -61,9 +61,7 @@ namespace SentHenth
                     if (description[n].Substring(0, 14).IndexOf(" - ") > 0)
                     {
                         var start_point = description[n].Substring(0, 14).IndexOf(" - ") + 3;
-                        // The extra -1 also drops the last character: "Site - text." becomes
-                        // "text".
-                        var length = description[n].Length - start_point - 1;
+                        var length = description[n].Length - start_point;
                         description[n] = description[n].Substring(start_point, length);
                     }
                 }

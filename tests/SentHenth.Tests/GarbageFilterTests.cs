@@ -17,8 +17,8 @@ namespace SentHenth.Tests
         [Fact]
         public void DescriptionDropsPrefixAndTextAfterLastTerminator()
         {
-            var description = new List<string> { "2020/01/01 - 新商品です。余り", "Plain text! Ask? tail", "A long opening line - 続き。" };
-            Assert.Equal(new List<string> { "新商品です。", "Plain text!", " Ask?", "A long opening line - 続き。" }, GarbageFilter.DescriptionClean(description, no_omit));
+            var description = new List<string> { "2020/01/01 - 新商品です。発売しました。", "Plain text! Ask? tail", "A long opening line - 続き。" };
+            Assert.Equal(new List<string> { "新商品です。", "発売しました。", "Plain text!", " Ask?", "A long opening line - 続き。" }, GarbageFilter.DescriptionClean(description, no_omit));
         }
 
         [Fact]

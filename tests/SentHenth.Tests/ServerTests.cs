@@ -75,13 +75,16 @@ namespace SentHenth.Tests
             Assert.Equal(new[]
             {
                 "# カレー", "カレーの作り方", "カレー入門", "カレーの歴史", "[特集] 夏カレー", "東京のカレー名店 ",
-                "玉ねぎをよく炒めます。", "を加えます！", "香りが決め手です。", "もちろんです！",
-                "カレーは明治時代に伝わりました。", "夏野菜を使います。", "神保町はカレーの街です。", "related: 東京",
+                "玉ねぎをよく炒めます。", "を加えます！", "簡単です。", "香りが決め手です。", "もちろんです！",
+                "カレーは明治時代に伝わりました。", "今では国民食です。", "夏野菜を使います。", "辛さは控えめです。",
+                "神保町はカレーの街です。", "食べ歩きはいかが？", "related: 東京",
                 "# coffee", "How to Brew Coffee", "Coffee Beans", "Cold Brew", "コーヒー豆の選び方", "Green Tea Basics",
-                "Grind the beans fresh!", "Light roasts taste fruity. Dark roasts taste bold!", " Which one is yours?",
-                "Steep the coffee overnight!", "産地で味が変わります。", "Green tea is rich in flavor!",
-                " Brew it at 80 degrees. Coffee lovers like it too?", "related: tea",
-                "# 東京 観光", "東京観光ガイド", "浅草と上野を歩きます。", "related: 東京", "# unicorn", "エラー#0002", "",
+                "Grind the beans fresh!", " Use water just off the boil. Enjoy?",
+                "Light roasts taste fruity. Dark roasts taste bold!", " Which one is yours?",
+                "Steep the coffee overnight!", " Strain and serve cold!", "産地で味が変わります。", "焙煎度も大切です！",
+                "Green tea is rich in flavor!", " Brew it at 80 degrees. Coffee lovers like it too?", "related: tea",
+                "# 東京 観光", "東京観光ガイド", "浅草と上野を歩きます。", "スカイツリーにも登ります！", "related: 東京",
+                "# unicorn", "エラー#0002", "",
             }, output.ToString().Split(Environment.NewLine));
         }
     }
