@@ -20,7 +20,7 @@ namespace GoogleStub
         }
 
         //別スレッドで応答し続ける
-        public static HttpListener Start(int port)
+        public static void Start(int port)
         {
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
@@ -32,7 +32,6 @@ namespace GoogleStub
                     Answer(listener.GetContext());
                 }
             }) { IsBackground = true }.Start();
-            return listener;
         }
 
         static void Answer(HttpListenerContext context)
