@@ -99,8 +99,8 @@ namespace SentHenth
                 foreach (var hyouki in omit_list)
                 {
                     // "@" entries are words to strip and "-" entries are words whose lines are
-                    // removed, while all other entries are ignored.
-                    if (hyouki.Substring(0, 1) == "@")
+                    // removed, while all other entries, and a bare "@", are ignored.
+                    if (hyouki.Substring(0, 1) == "@" && hyouki.Length > 1)
                     {
                         omit_list_512.Add(hyouki.Substring(1, hyouki.Length - 1));
                     }
