@@ -91,7 +91,7 @@ namespace SentHenth
         //内部関数
         static List<string> GarbageClean(List<string> content_data, List<string> omit_list)
         {
-            List<string> omit_list_512 = new List<string>();
+            List<string> omit_list_at = new List<string>();
             List<string> omit_list_minus = new List<string>();
 
             if (omit_list.Count > 0)
@@ -102,7 +102,7 @@ namespace SentHenth
                     // removed, while all other entries, and a bare "@", are ignored.
                     if (hyouki.Substring(0, 1) == "@" && hyouki.Length > 1)
                     {
-                        omit_list_512.Add(hyouki.Substring(1, hyouki.Length - 1));
+                        omit_list_at.Add(hyouki.Substring(1, hyouki.Length - 1));
                     }
                     else if (hyouki.Substring(0, 1) == "-")
                     {
@@ -130,11 +130,11 @@ namespace SentHenth
             }
 
             // Stripping runs after removal, so the removal check sees the unstripped text.
-            if (omit_list_512.Count > 0)
+            if (omit_list_at.Count > 0)
             {
                 for (int num = 0; num < content_data.Count; num++)
                 {
-                    foreach (var words in omit_list_512)
+                    foreach (var words in omit_list_at)
                     {
                         content_data[num] = content_data[num].Replace(words, "");
                     }
