@@ -20,8 +20,7 @@ namespace SentHenth
 
             //解析
             HtmlParser parser = new HtmlParser();
-            IHtmlDocument document = null;
-            document = parser.ParseDocument(htmldoc);
+            IHtmlDocument document = parser.ParseDocument(htmldoc);
 
             //クラスのデータを抽出
             AngleSharp.Dom.IHtmlCollection<AngleSharp.Dom.IElement> base_class;
